@@ -1,0 +1,10 @@
+namespace NLClientApp.Core.Commands
+{
+	public enum ContextCommandGroup
+	{
+		GroupTreeView,
+		GroupShow,
+		GroupModify,
+		GroupDelete
+	}
+}
