@@ -13,7 +13,7 @@ namespace Locktime.Wpf.Controls
 			if (customTitleBarEnabled)
 			{
 				WindowChrome.SetWindowChrome(this, new WindowChrome { CaptionHeight = 30, GlassFrameThickness = new Thickness(0, 30, 0, 0) });
-				Padding = new Thickness(0, 30, 0, 0);
+				BorderThickness = new Thickness(0, 30, 0, 0);
 			}
 		}
 
