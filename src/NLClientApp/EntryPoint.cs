@@ -255,7 +255,13 @@ namespace NLClientApp
             {
                 Logger.Info("Setting language to {0}", langId);
 
-                cultInf = CultureInfo.GetCultureInfo(langId);
+                try
+                {
+                    cultInf = CultureInfo.GetCultureInfo(langId);
+                }
+                catch (CultureNotFoundException)
+                {
+                }
                 if (cultInf != null)
                 {
                     CultureInfo.DefaultThreadCurrentUICulture = cultInf;

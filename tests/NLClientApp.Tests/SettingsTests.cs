@@ -1,6 +1,7 @@
 using Microsoft.Win32;
 using NLClientApp.Core.MarkupExtensions;
 using NLClientApp.Core.Settings;
+using System.Reflection;
 using Xunit;
 
 namespace NLClientApp.Tests
@@ -27,6 +28,14 @@ namespace NLClientApp.Tests
 			LangExtension.DebugMode = true;
 			Assert.Equal("CtxMenuKillConnections", LangExtension.GetString("CtxMenuKillConnections"));
 			LangExtension.DebugMode = false;
+		}
+
+		[Fact]
+		public void AnUnknownLangIdDoesNotStopTheStart()
+		{
+			GeneralSettings.Default.LangId = "no-such-lang";
+			Assembly.Load("NLClientApp").GetType("NLClientApp.EntryPoint").GetMethod("InitLangs", BindingFlags.Static | BindingFlags.NonPublic).Invoke(null, null);
+			GeneralSettings.Default.LangId = null;
 		}
 	}
 }

@@ -25,7 +25,7 @@ namespace NLClientApp.TrafficChart2
 			Children.Add(line);
 			timer.Tick += (s, e) => Sample();
 			Loaded += (s, e) => timer.Start();
-			Unloaded += (s, e) => timer.Stop();
+			Unloaded += (s, e) => { timer.Stop(); lastTotal = -1; };
 		}
 
 		void Sample()
