@@ -1,4 +1,4 @@
-using Joyeuse;
+using NLog.Extensions.Logging;
 using Microsoft.Extensions.Logging;
 using NetLimiter;
 using NLClientApp.Core;
@@ -26,7 +26,7 @@ namespace NLClientApp
         {
             try
             {
-                NetLimiter.Logging.LoggerFactory = new NLogFactory();
+                NetLimiter.Logging.LoggerFactory = new NLogLoggerFactory();
                 Logger.Info("System: version={0}, x64={1}", Environment.OSVersion.VersionString, Environment.Is64BitOperatingSystem);
                 Logger.Info("NetLimiter version: {0}", AppData.NLVersion);
                 Logger.Info("Is admin: " + ProcessHelper.IsAdmin());
